@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class EndingCollision : MonoBehaviour {
+
+	GameManager GM;
+	// Use this for initialization
+	void Start () {
+		GM = GameObject.Find ("GameManager").GetComponent<GameManager> ();
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnTriggerEnter(Collider coll)
+	{
+
+		if (coll.tag == "CarCollider") {
+			// The flags make each manager check run once only, even if the car enters the trigger
+			// again.
+			if (GM.TimerStart) {
+				GM.TimerStart = false;
+				GM.CheckAVGSpeed ();
+			}
+			
+			if (GM.LapTimeCheck) {
+				GM.LapTimeCheck = false;
+				GM.CheckLapEnd ();
+			}
+			
+			// The level end is checked on every car entry, not just the first.
+			GM.CheckEnd ();
+
+				}
+
+	}
+
+	void checkLevelEnd()
+	{
+		GM.CheckEnd ();
+		GameObject.Find ("Main Camera").transform.gameObject.GetComponent<rotateAroundCamera> ().enabled = false;
+
+
+	}
+}
