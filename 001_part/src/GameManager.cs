@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour {
 
 	void Start()
 	{
-		MelrovikAds.destroyBanners();
+		TenlogixAds.destroyBanners();
 
 		SetLevelsTime();
 	}
@@ -216,7 +216,7 @@ public class GameManager : MonoBehaviour {
 
  
 			float minutes = Mathf.Floor(levelTime / 60);
-			// Seconds are rounded: 119.6 gives minutes 1 and seconds 60, which is shown as "00".
+			// Seconds are rounded: 119.6 gives minutes 1 and seconds 60, shown as "02:00" with the minute carried.
 			float miliseconds   =Mathf.RoundToInt(levelTime % 60);
 			float miliseconds2  = (levelTime * 10) % 10;
  
@@ -239,6 +239,7 @@ public class GameManager : MonoBehaviour {
 			if(miliseconds==60)
 			{
 				sec = "00";
+				min = (minutes+1).ToString("00");
 			}
 
 			timer.GetComponent<Text>().text = min+":"+sec ;

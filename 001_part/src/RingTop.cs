@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RingTop : MonoBehaviour {
+
+	public bool topDone;
+
+	void OnTriggerEnter(Collider Col)
+	{
+		if (Col.tag == "CarCollider")
+		{
+			topDone = true;
+		}
+	}
+}

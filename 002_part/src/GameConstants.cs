@@ -1,0 +1,6 @@
+public class GameConstants {
+
+	public static string sceneToLoad;
+	public static bool wasInGamePlay;
+	public static int AdShowTime;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadingScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Application.LoadLevel(GameConstants.sceneToLoad);
+	}
+}
