@@ -24,10 +24,11 @@ public class JobTests
 	string Play(params string[] commands)
 	{
 		foreach (var command in commands) Game.Run(command);
-		return output.ToString();
+		return Printed;
 	}
 
-	int Count(string text) { return output.ToString().Split(text).Length - 1; }
+	string Printed { get { return output.ToString(); } }
+	int Count(string text) { return Printed.Split(text).Length - 1; }
 	static GameObject Any(string name) { return Engine.All.First(g => g.name == name); }
 	static object Pref(string key) { return PlayerPrefs.Saved.ContainsKey(key) ? PlayerPrefs.Saved[key] : null; }
 	static T Script<T>(string name) where T : Component { return Any(name).GetComponent<T>(); }
@@ -58,8 +59,8 @@ public class JobTests
 	public void Job01_MainMenuOpens()
 	{
 		Assert.Equal(60, Application.targetFrameRate);
-		Assert.Contains("TenlogixAds.logScreen(MainMenu)", output.ToString());
-		Assert.Contains("TenlogixAds.init(null)", output.ToString());
+		Assert.Contains("TenlogixAds.logScreen(MainMenu)", Printed);
+		Assert.Contains("TenlogixAds.init(null)", Printed);
 		Assert.True(Advertisement.isReady());
 		Open("BusSelectionScene");
 		Assert.True(GameObject.Find("UnityAds"));
@@ -76,9 +77,9 @@ public class JobTests
 	public void Job02_StartLoadsBusSelection()
 	{
 		Play("click MainMenu StartButtonClick", "wait 2.9");
-		Assert.Contains("MainMenu: sound plays", output.ToString());
+		Assert.Contains("MainMenu: sound plays", Printed);
 		Assert.True(GameObject.Find("LoadingImg"));
-		Assert.Contains("AlternateAdCall.CallInterstitialAd(LevelSelection)", output.ToString());
+		Assert.Contains("AlternateAdCall.CallInterstitialAd(LevelSelection)", Printed);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Play("wait 0.1");
 		Assert.Equal("BusSelectionScene", Application.loadedLevelName);
@@ -101,14 +102,14 @@ public class JobTests
 	public void Job04_RemoveAdsOnlyWhenPaid()
 	{
 		Play("click MainMenu RemoveAdsButton");
-		Assert.Contains("PurchaseItem(com.example.app.removeads): not bought", output.ToString());
+		Assert.Contains("PurchaseItem(com.example.app.removeads): not bought", Printed);
 		Assert.Null(Pref("Ads"));
 		Assert.True(GameObject.Find("RemoveAds"));
 		AndroidInAppPurchases.Paid = true;
 		Play("click MainMenu RemoveAdsButton");
 		Assert.Equal(1, Pref("Ads"));
 		Assert.False(GameObject.Find("RemoveAds"));
-		Assert.Contains("TenlogixAds.removeAllAds()", output.ToString());
+		Assert.Contains("TenlogixAds.removeAllAds()", Printed);
 	}
 
 	[Fact]
@@ -126,7 +127,7 @@ public class JobTests
 		Open("BusSelectionScene");
 		Play("click 2 OnMouseDown", "wait 0.02");
 		Assert.Equal(2, Pref("PackSelected"));
-		Assert.Contains("PurchaseItem(YOUR_IN_APP_PRODUCT_ID): not bought", output.ToString());
+		Assert.Contains("PurchaseItem(YOUR_IN_APP_PRODUCT_ID): not bought", Printed);
 		Assert.Equal("BusSelectionScene", Application.loadedLevelName);
 		Play("click 1 OnMouseDown", "wait 0.02");
 		Assert.Equal(1, Pref("PackSelected"));
@@ -147,8 +148,8 @@ public class JobTests
 		PlayerPrefs.SetInt("Levels Unlocked", 7);
 		Open("LevelSelectionScene");
 		Assert.Equal(new[] { true, false, false, false, false, true, true }, Enumerable.Range(1, 7).Select(i => Any("Lock" + i).activeSelf));
-		Assert.Contains("TenlogixAds.logScreen(Level Selection Scene)", output.ToString());
-		Assert.Contains("TenlogixAds.getBanner(LevelSelection", output.ToString());
+		Assert.Contains("TenlogixAds.logScreen(Level Selection Scene)", Printed);
+		Assert.Contains("TenlogixAds.getBanner(LevelSelection", Printed);
 	}
 
 	[Fact]
@@ -163,7 +164,7 @@ public class JobTests
 			new[] { "Selected Level", "Objective", "Bus Stops Count", "Passengers Count", "Level Time" }.Select(Pref));
 		Assert.False(GameObject.FindGameObjectWithTag("Music"));
 		Assert.Equal("Level1", GameConstants.sceneToLoad);
-		Assert.Contains("TenlogixAds.getInterestitial(Loading)", output.ToString());
+		Assert.Contains("TenlogixAds.getInterestitial(Loading)", Printed);
 		Play("wait 1.98");
 		Assert.Equal("LevelSelectionScene", Application.loadedLevelName);
 		Play("wait 0.02");
@@ -177,7 +178,7 @@ public class JobTests
 	{
 		Open("LevelSelectionScene");
 		Play("click LevelSelection BackButtonClick", "wait 0.02");
-		Assert.Contains("TenlogixAds.destroyBanners()", output.ToString());
+		Assert.Contains("TenlogixAds.destroyBanners()", Printed);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
@@ -194,7 +195,7 @@ public class JobTests
 		Assert.Equal(GameObject.Find("CubeLevel2").transform.position, GameObject.Find("Bus1").transform.position);
 		Vector3 facing = GameObject.Find("Arrow").transform.forward, toCube = GameObject.Find("CubeLevelDest2").transform.position;
 		Assert.Equal(toCube.x / toCube.z, facing.x / facing.z, 3);
-		Assert.Contains("TenlogixAds.destroyBanners()", output.ToString());
+		Assert.Contains("TenlogixAds.destroyBanners()", Printed);
 		var countdown = GameObject.Find("321");
 		foreach (var digit in new[] { "3", "2", "1" })
 		{
@@ -219,7 +220,7 @@ public class JobTests
 		Play("wait 0.5");
 		Assert.Equal("00:59", timer.text);
 		Play("wait 58.4");
-		Assert.DoesNotContain("Level Failed", output.ToString());
+		Assert.DoesNotContain("Level Failed", Printed);
 		Play("wait 1");
 		Assert.Equal("00:00", timer.text);
 		Assert.Equal(1, Count("Level Failed"));
@@ -228,7 +229,7 @@ public class JobTests
 		Assert.True(GameObject.Find("LevelFail"));
 		Assert.False(Any("GamePlayUI").activeSelf);
 		Assert.True(Time.timeScale < 0.001f);
-		Assert.Contains("a video ad is shown", output.ToString());
+		Assert.Contains("a video ad is shown", Printed);
 	}
 
 	[Fact]
@@ -236,12 +237,12 @@ public class JobTests
 	{
 		Level(1, 1);
 		Play("wait 3.1", "enter Bus1 FinishLine", "wait 1.1");
-		Assert.DoesNotContain("Level Success", output.ToString());
+		Assert.DoesNotContain("Level Success", Printed);
 		Play("enter Bus1 CubeLevelDest1", "wait 0.98");
-		Assert.DoesNotContain("Level Success", output.ToString());
+		Assert.DoesNotContain("Level Success", Printed);
 		Play("wait 0.04", "enter Bus1 CubeLevelDest1", "wait 1.1");
 		Assert.Equal(1, Count("Level Success"));
-		Assert.Contains("SuccessSound: sound plays", output.ToString());
+		Assert.Contains("SuccessSound: sound plays", Printed);
 		Assert.Equal(2, Pref("Levels Unlocked"));
 		Assert.True(Script<UIController>("UIController").isBraking);
 		Assert.True(Script<rotateAroundCamera>("Main Camera").enabled);
@@ -254,7 +255,7 @@ public class JobTests
 		Play("wait 0.1");
 		Assert.True(GameObject.Find("LevelComplete"));
 		Assert.True(Time.timeScale < 0.001f);
-		Assert.Contains("a video ad is shown", output.ToString());
+		Assert.Contains("a video ad is shown", Printed);
 	}
 
 	[Fact]
@@ -273,8 +274,8 @@ public class JobTests
 	{
 		Level(1, 1);
 		Play("enter JumpEnd CarCollider");
-		Assert.Contains("JUMP END CHeck CarCollider", output.ToString());
-		Assert.Contains("0 :::::: NaN", output.ToString());
+		Assert.Contains("JUMP END CHeck CarCollider", Printed);
+		Assert.Contains("0 :::::: NaN", Printed);
 		Play("enter FailZone CarCollider", "enter FailZone CarCollider");
 		Assert.Equal(2, Count("Level Failed"));
 	}
@@ -284,7 +285,7 @@ public class JobTests
 	{
 		Level(1, 1);
 		Play("enter RingEnd CarCollider");
-		Assert.DoesNotContain("RingEnd", output.ToString().Replace("enter RingEnd", ""));
+		Assert.DoesNotContain("RingEnd", Printed.Replace("enter RingEnd", ""));
 		Play("enter RingTop CarCollider", "enter RingEnd CarCollider");
 		Assert.Equal(1, Count("RingEnd\n"));
 	}
@@ -333,10 +334,10 @@ public class JobTests
 		OpenPopup("LevelPassPanel");
 		Assert.Equal("Pick up worker and drop him at construction area.", Script<Text>("CompleteObjective").text);
 		Assert.Equal(2, Pref("Levels Unlocked"));
-		Assert.Contains("TenlogixAds.logScreen(Level 4 Complete)", output.ToString());
+		Assert.Contains("TenlogixAds.logScreen(Level 4 Complete)", Printed);
 		Assert.Equal(1000, Pref("XP"));
 		Assert.Equal("1,000", Script<Text>("XP").text);
-		Assert.DoesNotContain("CallInterstitialAd(LevelSuccess)", output.ToString());
+		Assert.DoesNotContain("CallInterstitialAd(LevelSuccess)", Printed);
 		Assert.Equal(0, Script<VehicleControl>("Bus1").speed);
 		Assert.Equal(0.000001f, Time.timeScale);
 	}
@@ -348,8 +349,8 @@ public class JobTests
 		OpenPopup("LevelPassPanel");
 		Play("click LevelComplete RestartButtonClick");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Contains("TenlogixAds.logScreen(Level 4 Restart)", output.ToString());
-		Assert.Contains("Canvas: sound plays", output.ToString());
+		Assert.Contains("TenlogixAds.logScreen(Level 4 Restart)", Printed);
+		Assert.Contains("Canvas: sound plays", Printed);
 		Play("wait 0.02");
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.False(GameObject.Find("LevelComplete"));
@@ -368,10 +369,10 @@ public class JobTests
 		Assert.False(GameObject.Find("LevelFail"));
 		Play("wait 0.04");
 		Assert.Equal("Pick up worker and drop him at construction area.", Script<Text>("FailObjective").text);
-		Assert.Contains("TenlogixAds.logScreen(Level 4 failed)", output.ToString());
+		Assert.Contains("TenlogixAds.logScreen(Level 4 failed)", Printed);
 		Assert.Equal(0.00001f, Time.timeScale);
 		Play("click LevelFail RestartButtonClick", "wait 0.02");
-		Assert.Contains("TenlogixAds.logScreen(Level 4 Failed Restart)", output.ToString());
+		Assert.Contains("TenlogixAds.logScreen(Level 4 Failed Restart)", Printed);
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.Equal(1f, Time.timeScale);
 		Play("enter FailZone CarCollider", "wait 2.1", "click LevelFail MainMenuButtonClick", "wait 0.04");
@@ -383,7 +384,7 @@ public class JobTests
 	{
 		Advertisement.isInitialized = false;
 		Play("click UnityAds ShowUnityVideo", "wait 0.1");
-		Assert.DoesNotContain("a video ad is shown", output.ToString());
+		Assert.DoesNotContain("a video ad is shown", Printed);
 		Advertisement.Initialize("test", true);
 		Play("wait 0.1");
 		Assert.Equal(1, Count("a video ad is shown"));
@@ -397,7 +398,7 @@ public class JobTests
 	{
 		Level(level, unlocked);
 		Play("enter Bus1 CubeLevelDest" + level, "wait 1.1");
-		Assert.Contains("Level Success", output.ToString());
+		Assert.Contains("Level Success", Printed);
 		OpenPopup("LevelPassPanel");
 		Assert.Equal(unlocked, Pref("Levels Unlocked"));
 	}
