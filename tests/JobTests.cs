@@ -48,7 +48,7 @@ public class JobTests
 		Play("click LevelSelection LevelButtonClick " + level, "wait 2.02");
 	}
 
-	// As GameManager opens a popup, without the 6 s (levels 4 to 10 fail when the countdown ends).
+	// As GameManager opens a popup, without the 6 s.
 	void OpenPopup(string panel)
 	{
 		Script<TweenScale>(panel).PlayForward();
@@ -147,7 +147,7 @@ public class JobTests
 	{
 		PlayerPrefs.SetInt("Levels Unlocked", 7);
 		Open("LevelSelectionScene");
-		Assert.Equal(new[] { true, false, false, false, false, true, true }, Enumerable.Range(1, 7).Select(i => Any("Lock" + i).activeSelf));
+		Assert.Equal(new[] { true, false, false, false, false, false, false, true }, Enumerable.Range(1, 8).Select(i => Any("Lock" + i).activeSelf));
 		Assert.Contains("TenlogixAds.logScreen(Level Selection Scene)", Printed);
 		Assert.Contains("TenlogixAds.getBanner(LevelSelection", Printed);
 	}
@@ -259,13 +259,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_FinishLineChecksOnceAndEndsEveryTime()
+	public void Job13_FinishLineChecksAndEndsOnce()
 	{
 		Level(1, 1);
 		Play("wait 3.1", "enter FinishLine Bus1", "enter FinishLine CarCollider", "enter FinishLine CarCollider");
 		Assert.Equal(1, Count(" :::::: "));
 		Assert.Equal(1, Count("SECONDS"));
-		Assert.Equal(2, Count("in level check"));
+		Assert.Equal(1, Count("in level check"));
+		Assert.Equal(1, Count("Level Success"));
 		Assert.False(Script<GameManager>("GameManager").LapTimeCheck);
 	}
 
@@ -277,7 +278,7 @@ public class JobTests
 		Assert.Contains("JUMP END CHeck CarCollider", Printed);
 		Assert.Contains("0 :::::: NaN", Printed);
 		Play("enter FailZone CarCollider", "enter FailZone CarCollider");
-		Assert.Equal(2, Count("Level Failed"));
+		Assert.Equal(1, Count("Level Failed"));
 	}
 
 	[Fact]
@@ -422,6 +423,7 @@ public class JobTests
 	[Theory]
 	[InlineData(2, "02:00")]
 	[InlineData(3, "02:50")]
+	[InlineData(4, "05:20")]
 	public void LevelTimes(int level, string shown)
 	{
 		Level(level, level);

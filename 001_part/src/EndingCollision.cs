@@ -29,8 +29,9 @@ public class EndingCollision : MonoBehaviour {
 				GM.CheckLapEnd ();
 			}
 			
-			// The level end is checked on every car entry, not just the first.
+			// The trigger then turns off, so the level ends once only.
 			GM.CheckEnd ();
+			collider.enabled = false;
 
 				}
 

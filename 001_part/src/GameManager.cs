@@ -191,9 +191,9 @@ public class GameManager : MonoBehaviour {
 		// Timer.
 		void SetLevelsTime()
 		{
-			// Only levels 1–3 set a time. Any other level leaves levelTime at 0, so the countdown
-			// ends on the first tick.
+			// Levels 1–3 set their own time; any other level takes the "Level Time" saved by the level selection.
 			int tempLevel= PlayerPrefs.GetInt("Selected Level");
+			levelTime = PlayerPrefs.GetInt("Level Time");
 
 			if(tempLevel==1)
 			levelTime = 60;

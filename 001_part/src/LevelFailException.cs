@@ -17,8 +17,9 @@ public class LevelFailException : MonoBehaviour {
 		if (colobj.tag == "CarCollider") 
 		{
 
-			// Each car entry calls LevelFailed again, with no flag to stop repeats.
+			// The trigger then turns off, so the level fails once only.
 			GameObject.Find("GameManager").GetComponent<GameManager>().LevelFailed();
+			collider.enabled = false;
 		}
 	}
 }

@@ -55,7 +55,7 @@ public class LevelSelectionScript : MonoBehaviour {
     void CheckUnlockedLevels()
     {
         Transform levelsParent = transform.FindChild("Levels");
-        for (int i = 1; i < 5; i++)
+        for (int i = 1; i < 10; i++)
         {
             if (i < totalUnlockedLevels)
             {
