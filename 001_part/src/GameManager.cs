@@ -292,8 +292,8 @@ public class GameManager : MonoBehaviour {
 		LapTimeCheck = false;
 		print("SECONDS"+float.Parse(sec));
 		// min and sec hold the remaining countdown and are only set by FixedUpdate, so at least
-		// one tick must run first. Minutes and seconds are compared separately.
-		if(float.Parse(min)<=reqMin && float.Parse(sec)<=reqSec)
+		// one tick must run first. Both times are compared in seconds.
+		if(float.Parse(min)*60+float.Parse(sec) <= reqMin*60+reqSec)
 		{
 			print("CHECKINSIDE");
 			LapTimePassed=true;
