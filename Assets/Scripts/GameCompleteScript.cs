@@ -57,17 +57,17 @@ public class GameCompleteScript : MonoBehaviour {
         
         TenlogixAds.logScreen("Next Level Button Click");
         print("selected level name from next ??"+PlayerPrefs.GetInt("Selected Level"));
-        int tempName = PlayerPrefs.GetInt("Selected Level");
-        tempName--;
-        if (tempName == 1)
+        int completedLevel = PlayerPrefs.GetInt("Selected Level");
+        completedLevel--;
+        if (completedLevel == 1)
         {
             GameConstants.sceneToLoad = "Level1";
         }
-        else if (tempName == 2)
+        else if (completedLevel == 2)
         {
             GameConstants.sceneToLoad = "Level6";
         }
-        else if (tempName == 3)
+        else if (completedLevel == 3)
         {
             GameConstants.sceneToLoad = "Level9";
         }

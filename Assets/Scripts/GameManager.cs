@@ -217,8 +217,7 @@ public class GameManager : MonoBehaviour {
  
 			float minutes = Mathf.Floor(levelTime / 60);
 			// Seconds are rounded: 119.6 gives minutes 1 and seconds 60, shown as "02:00" with the minute carried.
-			float miliseconds   =Mathf.RoundToInt(levelTime % 60);
-			float miliseconds2  = (levelTime * 10) % 10;
+			float seconds = Mathf.RoundToInt(levelTime % 60);
  
 			if(minutes<10)
 			{
@@ -228,15 +227,15 @@ public class GameManager : MonoBehaviour {
 				min = minutes.ToString();
 			}
  
-			if(miliseconds<10)
+			if(seconds<10)
 			{
-				sec = "0"+Mathf.RoundToInt(miliseconds).ToString();
+				sec = "0"+seconds.ToString();
 			}else
 			{
-				sec = miliseconds.ToString();
+				sec = seconds.ToString();
 			}
 
-			if(miliseconds==60)
+			if(seconds==60)
 			{
 				sec = "00";
 				min = (minutes+1).ToString("00");
@@ -247,7 +246,7 @@ public class GameManager : MonoBehaviour {
 			
 			// Rounded seconds reach 0 once levelTime is at or below 0.5. Clearing LapTimeCheck
 			// stops LevelFailed from repeating.
-			if(minutes <= 0 && miliseconds <= 0)
+			if(minutes <= 0 && seconds <= 0)
 			{
 				// Stop the timer.
 				LapTimeCheck = false;
@@ -314,7 +313,6 @@ public class GameManager : MonoBehaviour {
 			GameObject.Find("SuccessSound").GetComponent<AudioSource>().Play();
 
 			print("level name is !!! "+ Application.loadedLevelName);
-			int selectedLevel = PlayerPrefs.GetInt ("Selected Level");
 			// Unlocks only below level 10, and only when this is the furthest unlocked level.
 			if(PlayerPrefs.GetInt("Selected Level")<10)
 			{
