@@ -40,7 +40,7 @@ public class EndingCollision : MonoBehaviour {
 	void checkLevelEnd()
 	{
 		GM.CheckEnd ();
-		GameObject.Find ("Main Camera").transform.gameObject.GetComponent<rotateAroundCamera> ().enabled = false;
+		GameObject.Find ("Main Camera").GetComponent<rotateAroundCamera> ().enabled = false;
 
 
 	}

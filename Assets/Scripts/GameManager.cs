@@ -325,7 +325,7 @@ public class GameManager : MonoBehaviour {
 			if(Application.loadedLevel!=1)
 			{
 				GameObject.Find("UIController").GetComponent<UIController>().isBrake(true);
-			GameObject.Find("Main Camera").transform.gameObject.GetComponent<rotateAroundCamera>().enabled = true;
+			GameObject.Find("Main Camera").GetComponent<rotateAroundCamera>().enabled = true;
 
 			GameObject.Find("UIManager").GetComponent<UIManager>().DisableGamePlayUI();
 			}

@@ -32,7 +32,6 @@ void OnTriggerEnter(Collider other) { // will be called if any other collider en
 
 		if(other.collider.name == "CubeLevelDest"+LevelNumber && !isGameComplete )
 			{
-				transform.GetComponent<BoxCollider>().enabled = false ;
 				transform.GetComponent<BoxCollider>().enabled = false;
 				isGameComplete = true;
 				StartCoroutine(callGameComplete ());

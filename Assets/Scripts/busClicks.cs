@@ -27,13 +27,13 @@ public class busClicks : MonoBehaviour ,  GSSAndroidInApp.IinAppPurchaseEvents {
 	public void  BusClicked (GameObject sender)
 
 	{ 
-		print ("asd ?? "+sender.gameObject.name) ;
+		print ("asd ?? "+sender.name) ;
 		//get name of clicked pack as this name determines pack's id
-		PlayerPrefs.SetInt("PackSelected",int.Parse(sender.gameObject.name)); 
+		PlayerPrefs.SetInt("PackSelected",int.Parse(sender.name)); 
 
 
 
-		if(!purchaseSuccess && sender.gameObject.name!="1")
+		if(!purchaseSuccess && sender.name!="1")
 			AndroidInAppPurchases.PurchaseItem("YOUR_IN_APP_PRODUCT_ID",this); // pop up confirmation dialogue(buy,ok) to purchase this bus
 
 		else 

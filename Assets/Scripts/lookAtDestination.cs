@@ -10,7 +10,7 @@ public class lookAtDestination : MonoBehaviour
 		void Start ()
 		{
 			int LevelIndex = PlayerPrefs.GetInt ("Selected Level");
-			destination = GameObject.Find ("LevelsPositions").transform.GetChild (LevelIndex - 1).transform.GetChild (0).gameObject;
+			destination = GameObject.Find ("LevelsPositions").transform.GetChild (LevelIndex - 1).GetChild (0).gameObject;
 		}
 	
 		// Update is called once per frame
