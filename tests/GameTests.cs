@@ -1,4 +1,4 @@
-// One short test for each job of ../shared/jobs.md, run through the example's scene layouts and command
+// One short test for each thing the game does, run through the example's scene layouts and command
 // runner; then the rules and branches that those tests do not reach. One class: the engine's state is static.
 using System;
 using System.IO;
@@ -9,11 +9,11 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		AndroidInAppPurchases.Paid = false;
@@ -56,7 +56,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job01_MainMenuOpens()
+	public void MainMenuOpens()
 	{
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.Contains("TenlogixAds.logScreen(MainMenu)", Printed);
@@ -74,7 +74,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_StartLoadsBusSelection()
+	public void StartLoadsBusSelection()
 	{
 		Play("click MainMenu StartButtonClick", "wait 2.9");
 		Assert.Contains("MainMenu: sound plays", Printed);
@@ -89,7 +89,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_RateFacebookAndMore()
+	public void RateFacebookAndMore()
 	{
 		var printed = Play("click MainMenu LikeItButton_OnClickListener", "click MainMenu FBlikeButton_OnClickListener", "click MainMenu MoreButton_OnClickListener");
 		Assert.Equal(1, Pref("rateus"));
@@ -99,7 +99,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_RemoveAdsOnlyWhenPaid()
+	public void RemoveAdsOnlyWhenPaid()
 	{
 		Play("click MainMenu RemoveAdsButton");
 		Assert.Contains("PurchaseItem(com.example.app.removeads): not bought", Printed);
@@ -113,7 +113,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_QuittingTellsTheAdSdk()
+	public void QuittingTellsTheAdSdk()
 	{
 		Play("click MainMenu OnApplicationQuit");
 		Open("LevelSelectionScene");
@@ -122,7 +122,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_BusPacks()
+	public void BusPacks()
 	{
 		Open("BusSelectionScene");
 		Play("click 2 OnMouseDown", "wait 0.02");
@@ -143,7 +143,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_LevelSelectionShowsUnlockedLevels()
+	public void LevelSelectionShowsUnlockedLevels()
 	{
 		PlayerPrefs.SetInt("Levels Unlocked", 7);
 		Open("LevelSelectionScene");
@@ -153,7 +153,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_LevelButton()
+	public void LevelButton()
 	{
 		Open("LevelSelectionScene");
 		Play("click LevelSelection LevelButtonClick 2", "wait 2.1");
@@ -174,7 +174,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_BackToMainMenu()
+	public void BackToMainMenu()
 	{
 		Open("LevelSelectionScene");
 		Play("click LevelSelection BackButtonClick", "wait 0.02");
@@ -183,7 +183,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_LevelStartAndCountdown()
+	public void LevelStartAndCountdown()
 	{
 		PlayerPrefs.SetInt("PackSelected", 2);
 		PlayerPrefs.SetInt("Selected Level", 2);
@@ -211,7 +211,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_TimerCarriesTheMinuteAndFailsAtZero()
+	public void TimerCarriesTheMinuteAndFailsAtZero()
 	{
 		Level(1, 1);
 		var timer = GameObject.Find("Timer").GetComponent<Text>();
@@ -233,7 +233,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_DestinationSucceedsOnce()
+	public void DestinationSucceedsOnce()
 	{
 		Level(1, 1);
 		Play("wait 3.1", "enter Bus1 FinishLine", "wait 1.1");
@@ -259,7 +259,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_FinishLineChecksAndEndsOnce()
+	public void FinishLineChecksAndEndsOnce()
 	{
 		Level(1, 1);
 		Play("wait 3.1", "enter FinishLine Bus1", "enter FinishLine CarCollider", "enter FinishLine CarCollider");
@@ -271,7 +271,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_JumpEndAndFailZone()
+	public void JumpEndAndFailZone()
 	{
 		Level(1, 1);
 		Play("enter JumpEnd CarCollider");
@@ -282,7 +282,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_RingCountsAfterItsTop()
+	public void RingCountsAfterItsTop()
 	{
 		Level(1, 1);
 		Play("enter RingEnd CarCollider");
@@ -292,7 +292,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_Controls()
+	public void Controls()
 	{
 		Level(1, 1);
 		var controls = Script<UIController>("UIController");
@@ -328,7 +328,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_CompletePopup()
+	public void CompletePopup()
 	{
 		Level(1, 1);
 		Script<VehicleControl>("Bus1").speed = 30;
@@ -344,7 +344,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_CompletePopupRestartAndMainMenu()
+	public void CompletePopupRestartAndMainMenu()
 	{
 		Level(1, 1);
 		OpenPopup("LevelPassPanel");
@@ -363,7 +363,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job19_FailPopup()
+	public void FailPopup()
 	{
 		Level(1, 1);
 		Play("enter FailZone CarCollider", "wait 1.98");
@@ -381,7 +381,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job20_VideoAdWaitsUntilReady()
+	public void VideoAdWaitsUntilReady()
 	{
 		Advertisement.isInitialized = false;
 		Play("click UnityAds ShowUnityVideo", "wait 0.1");
